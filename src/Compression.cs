@@ -232,6 +232,16 @@ namespace Agilent.B1500.Compression.Zip
         // read block size
         private const int readBlock = 8192;
 
+        #region Constructors
+        /// <summary>
+        /// Registers the code page encodings, IBM437 among them, that DotNetZip needs.
+        /// </summary>
+        static CSharpZipper()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+        #endregion Constructors
+
         #region Implementation of IZipper interface
 
         /// <summary>
