@@ -646,7 +646,8 @@ namespace Agilent.B1500.Compression.Zip
                 using (ZipOutputStream osrm = new ZipOutputStream(oStream))
                 {
                     ZipEntry entry = osrm.PutNextEntry(entryName);
-                    entry.CreationTime = fixedModifiedTime ? DateTime.MaxValue : DateTime.Now;
+                    DateTime time = fixedModifiedTime ? new DateTime(1980, 1, 1) : DateTime.Now;
+                    entry.SetEntryTimes(time, time, time);
                     byte[] buffer = new byte[readBlock];
                     while (iStream.Length - iStream.Position > 0)
                     {

@@ -83,7 +83,7 @@ namespace Agilent.B1500.Compression.Tests
         }
 
         /// <summary>
-        /// Compress, and IZipper.Zip with a modified time that is not fixed, zip one stream into another.
+        /// Compress, with its fixed modified time, and IZipper.Zip with one that is not fixed, zip one stream into another.
         /// </summary>
         [Fact]
         public void Compress()
@@ -91,6 +91,12 @@ namespace Agilent.B1500.Compression.Tests
             MemoryStream compressed = new MemoryStream();
             this.compressor.Compress(new MemoryStream(data), compressed, "data.bin");
             Assert.Equal(data, ReadEntry(compressed.ToArray(), "data.bin"));
+
+            // Compress asks for a fixed modified time, so the same data zips to the same bytes
+            MemoryStream again = new MemoryStream();
+            this.compressor.Compress(new MemoryStream(data), again, "data.bin");
+            Assert.Equal(compressed.ToArray(), again.ToArray());
+            Assert.Equal(new DateTime(1980, 1, 1), new ZipArchive(new MemoryStream(again.ToArray())).Entries[0].LastWriteTime.DateTime);
 
             MemoryStream zipped = new MemoryStream();
             this.zipper.Zip(new MemoryStream(data), zipped, "data.bin", false);
