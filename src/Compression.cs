@@ -214,12 +214,11 @@ namespace Agilent.B1500.Compression.Zip
         /// <returns>An instance of NlsMessage.</returns>
         protected override NlsMessage CreateNlsMessage(string key)
         {
-            string m = key;
             object[] p = {
                 this.message,
                 this.stacktrace
             };
-            return new NlsMessage(m, p);
+            return new NlsMessage(key, p);
         }
     }
     #endregion Exceptions
